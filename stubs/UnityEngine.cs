@@ -182,10 +182,12 @@ namespace UnityEngine {
 	/// <summary>Ints kept in a plain text file in the working folder, one "key=value" a line.</summary>
 	public static class PlayerPrefs {
 		public const string path = "PlayerPrefs.txt";
+		static Dictionary<string, int> prefs;
 
+		/// <summary>Reads the file once; every change is written through to it.</summary>
 		static Dictionary<string, int> Load()
 		{
-			return File.Exists(path) ? File.ReadAllLines(path).Select(l => l.Split('=')).ToDictionary(p => p[0], p => int.Parse(p[1])) : new Dictionary<string, int>();
+			return prefs ??= File.Exists(path) ? File.ReadAllLines(path).Select(l => l.Split('=')).ToDictionary(p => p[0], p => int.Parse(p[1])) : new Dictionary<string, int>();
 		}
 
 		public static int GetInt(string key)
@@ -202,7 +204,11 @@ namespace UnityEngine {
 			File.WriteAllLines(path, prefs.Select(p => p.Key + "=" + p.Value));
 		}
 
-		public static void DeleteAll() { File.Delete(path); }
+		public static void DeleteAll()
+		{
+			Load().Clear();
+			File.Delete(path);
+		}
 	}
 
 	/// <summary>Records each label and button; a button is clicked when the frame's click lies in it.</summary>
@@ -257,7 +263,7 @@ namespace UnityEngine {
 		public static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<GameObject> destroyed = new List<GameObject>();
 		internal static readonly List<(MonoBehaviour owner, IEnumerator routine)> coroutines = new List<(MonoBehaviour, IEnumerator)>();
-		internal static readonly HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
+		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 		internal static AsyncOperation loading;
 		internal static float now;
 
@@ -307,15 +313,17 @@ namespace UnityEngine {
 		static void Triggers()
 		{
 			List<Collider> colliders = objects.Where(o => o.activeSelf).Select(o => o.GetComponent<Collider>()).Where(c => c != null).ToList();
+			HashSet<(Collider, Collider)> overlapping = new HashSet<(Collider, Collider)>();
 			foreach(Collider a in colliders)
 				foreach(Collider b in colliders.Where(b => b != a))
-				{
-					if((a.transform.position - b.transform.position).magnitude >= a.radius + b.radius)
-						touching.Remove((a, b));
-					else if(touching.Add((a, b)))
-						foreach(Component c in a.gameObject.components.ToList())
-							Send(c, "OnTriggerEnter", b);
-				}
+					if((a.transform.position - b.transform.position).magnitude < a.radius + b.radius)
+					{
+						overlapping.Add((a, b));
+						if(!touching.Contains((a, b)))
+							foreach(Component c in a.gameObject.components.ToList())
+								Send(c, "OnTriggerEnter", b);
+					}
+			touching = overlapping;
 		}
 
 		internal static void Remove(GameObject o)
