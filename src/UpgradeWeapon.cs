@@ -512,7 +512,6 @@ public class UpgradeWeapon : MonoBehaviour {
 					
 					Initiate = false;
 					inappManager.ShowWin1 = false;
-					audio.PlayOneShot(ButtonClick);
 				}
 				
 				else
@@ -742,14 +741,14 @@ public class UpgradeWeapon : MonoBehaviour {
 		GameObject.Find("LoadingText").guiText.enabled = true;
 		Progressbar.SetActive(true);
 		AsyncOperation async = Application.LoadLevelAsync(levelname);
+		float barStartX = Progressbar.transform.localPosition.x;
 		while (!async.isDone)
 		{
 			// Casting to int truncates progress in the range 0 to 1, so this is 0 until the load
 			// finishes.
 			levelProgress = (int)async.progress;
-			// The bar slides right by progress/25 each frame. At 0.5 progress that is 0.02 units
-			// per frame, so how far it moves depends on frame count, not load time.
-			Progressbar.transform.localPosition = new Vector3(Progressbar.transform.localPosition.x + async.progress/25,Progressbar.transform.localPosition.y,Progressbar.transform.localPosition.z);
+			// The bar stands progress/25 right of where it started, so it follows the load.
+			Progressbar.transform.localPosition = new Vector3(barStartX + async.progress/25,Progressbar.transform.localPosition.y,Progressbar.transform.localPosition.z);
 		    yield return null;
 		}
 	}
