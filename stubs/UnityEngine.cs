@@ -197,9 +197,13 @@ namespace UnityEngine {
 			return value;
 		}
 
+		/// <summary>Writes the file only when the value changes, as the store sets its balance every frame.</summary>
 		public static void SetInt(string key, int value)
 		{
 			Dictionary<string, int> prefs = Load();
+			int held;
+			if(prefs.TryGetValue(key, out held) && held == value)
+				return;
 			prefs[key] = value;
 			File.WriteAllLines(path, prefs.Select(p => p.Key + "=" + p.Value));
 		}
